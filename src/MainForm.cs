@@ -114,6 +114,7 @@ namespace WordSearcher
 		{
 			ThreadMessage threadMsg = (ThreadMessage)msg;
 			funcOperator.readFiles(t_Path.Text, threadMsg);
+			funcOperator.updateFiles(t_Path.Text);
 			MessageBox.Show("客官，让您久等了。*^_^*" + '\r' + "扫描完毕，请检索内容。");
 			controllerSwitch(true, "controller");
 		}
