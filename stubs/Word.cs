@@ -135,7 +135,7 @@ namespace Microsoft.Office.Interop.Word
             Text = text;
         }
 
-        public string Text { get; set; }
+        public string Text { get; private set; }
     }
 
     public class Selection
@@ -145,8 +145,8 @@ namespace Microsoft.Office.Interop.Word
             Find = new Find(document, this);
         }
 
-        public int Start { get; set; }
-        public int End { get; set; }
+        public int Start { get; internal set; }
+        public int End { get; internal set; }
         public Find Find { get; private set; }
     }
 
