@@ -8,8 +8,6 @@ namespace WordSearcher.Tests
 {
     public class DatabaseTests : Harness
     {
-        private const string insert = "insert into Information(ID,fileName,filePath,fileContent) values (@ID,@fileName,@filePath,@fileContent)";
-
         private static string[] titles(MainForm form)
         {
             return control<DataGridView>(form, "d_titleList").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + ":" + r.Cells[1].Value).ToArray();

@@ -21,6 +21,7 @@ namespace WordSearcher.Tests
     public abstract class Harness : IDisposable
     {
         protected readonly string folder = Path.Combine(Path.GetTempPath(), "wordsearcher-" + Guid.NewGuid().ToString("N"));
+        protected const string insert = "insert into Information(ID,fileName,filePath,fileContent) values (@ID,@fileName,@filePath,@fileContent)";
         protected readonly List<string> messages = new List<string>();
         private readonly List<Form> forms = new List<Form>();
 

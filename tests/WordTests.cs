@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Word;
 using Xunit;
 
 namespace WordSearcher.Tests
@@ -43,8 +42,8 @@ namespace WordSearcher.Tests
             writeDocx(readable, "now readable");
             File.WriteAllText(broken, "not a zip");
             Assert.Equal("", new WordOperator().getWordContent(broken, new Microsoft.Office.Interop.Word.Application()));
-            execute("insert into Information(ID,fileName,filePath,fileContent) values (@ID,@fileName,@filePath,@fileContent)", 0, "later", readable, "");
-            execute("insert into Information(ID,fileName,filePath,fileContent) values (@ID,@fileName,@filePath,@fileContent)", 1, "broken", broken, "");
+            execute(insert, 0, "later", readable, "");
+            execute(insert, 1, "broken", broken, "");
 
             new FuncOperator().updateFiles(folder);
             System.Data.DataTable rows = AccessHelper.GetDataSet("select fileContent from Information order by ID");
@@ -60,8 +59,7 @@ namespace WordSearcher.Tests
         {
             document = Path.Combine(folder, "合同.docx");
             writeDocx(document, "甲方", "付款方式：付款后发货", "合同期限", "逾期付款");
-            execute("insert into Information(ID,fileName,filePath,fileContent) values (@ID,@fileName,@filePath,@fileContent)",
-                0, "合同", document, new WordOperator().getWordContent(document, new Microsoft.Office.Interop.Word.Application()));
+            execute(insert, 0, "合同", document, new WordOperator().getWordContent(document, new Microsoft.Office.Interop.Word.Application()));
             MainForm form = start();
             raise(form, "b_try_Click");
             return form;
