@@ -203,12 +203,16 @@ namespace JRO
     {
         /// <summary>
         /// Writes a compacted copy of the source database to the destination, which must not
-        /// exist yet. The destination resolves as System.IO resolves it, so that File.Move finds
-        /// the copy there afterwards.
+        /// exist yet. Its folder resolves as Mono opens files under MONO_IOMAP (C:\temp.mdb lies
+        /// in a folder C: of the working folder, standing for the drive) and must exist; the copy
+        /// is written under the name that File.Exists and File.Move resolve, so they find it.
         /// </summary>
         public void CompactDatabase(string SourceConnection, string Destconnection)
         {
-            string destination = Path.GetFullPath(System.Data.OleDb.OleDbConnection.dataSource(Destconnection));
+            string name = System.Data.OleDb.OleDbConnection.dataSource(Destconnection);
+            string destination = Path.GetFullPath(name);
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(name.Replace('\\', '/')))))
+                throw new DirectoryNotFoundException("Could not find the folder of " + name);
             if (File.Exists(destination))
                 throw new IOException("Database already exists: " + destination);
             using (System.Data.OleDb.OleDbConnection source = new System.Data.OleDb.OleDbConnection(SourceConnection))

@@ -38,7 +38,7 @@ namespace WordSearcher.Tests
         }
 
         [Fact]
-        public void compactionKeepsTheRowsAndReplacesTheFile()
+        public void compactionNeedsTheDriveFolderAndKeepsTheRows()
         {
             execute(insert, 0, "kept", "/docs/kept.docx", "text");
             execute(insert, 1, "dropped", "/docs/dropped.docx", new string('x', 200000));
@@ -46,6 +46,10 @@ namespace WordSearcher.Tests
             string database = Path.Combine(folder, "Information.mdb");
             long before = new FileInfo(database).Length;
 
+            // Without a C: folder, standing for the drive, the copy cannot be written and the file stays.
+            AccessHelper.CompressAccess(Environment.CurrentDirectory + @"\Information.mdb");
+            Assert.Equal(before, new FileInfo(database).Length);
+            Directory.CreateDirectory(Path.Combine(folder, "C:"));
             AccessHelper.CompressAccess(Environment.CurrentDirectory + @"\Information.mdb");
             Assert.True(new FileInfo(database).Length < before);
             Assert.Equal(new[] { "Information.mdb" }, Directory.GetFiles(folder).Select(Path.GetFileName));
