@@ -263,7 +263,7 @@ namespace WordSearcher
 					else p_notice.Visible = true;
 					break;
 				case "form":
-					if (!isEnable)
+					if (isEnable)
 					{
 						if (machine.Active) 
 						{

@@ -38,6 +38,22 @@ namespace WordSearcher.Tests
             Assert.Equal(false, machineRow()[4]);
         }
 
+        [Fact]
+        public void activatedRowThatHoldsUnlocksAndShowsThePeriodWithoutTheActivationBox()
+        {
+            start();
+            DateTime from = DateTime.Today.AddDays(-10), to = DateTime.Today.AddMonths(3);
+            execute("update Machine set startDate = @startDate, endDate = @endDate, active = @active", from, to, true);
+
+            MainForm form = start();
+            Assert.Empty(messages);
+            Assert.True(control<Button>(form, "b_Deploy").Enabled);
+            Assert.Equal(new TipsFactory().friendlyTips(from, to), control<RichTextBox>(form, "rt_pay").Text);
+            Assert.False(control<TextBox>(form, "t_code").Visible);
+            Assert.False(control<Button>(form, "b_active").Visible);
+            Assert.False(control<Button>(form, "b_try").Visible);
+        }
+
         [Theory]
         [InlineData("OTHERCPU0000", 30, "非本机软件，请重新激活。")]
         [InlineData("", -1, "软件使用已过期，请重新激活。")]
@@ -55,6 +71,9 @@ namespace WordSearcher.Tests
             Assert.NotEqual(stored, code);
             Assert.StartsWith(cpu, code);
             Assert.False(control<Button>(form, "b_Deploy").Enabled);
+            Assert.True(control<TextBox>(form, "t_code").Visible);
+            Assert.True(control<Button>(form, "b_active").Visible);
+            Assert.True(control<Button>(form, "b_try").Visible);
             object[] row = machineRow();
             Assert.Equal(code, row[1]);
             Assert.Equal(false, row[4]);
