@@ -95,7 +95,7 @@ namespace WordSearcher.Tests
         }
 
         [Fact]
-        public void clickingABodyResultListsEachLineHoldingTheKeywordAndATitleResultOpensIt()
+        public void clickingABodyResultListsEachLineHoldingTheKeywordAndATitleResultOrADoubleClickOpensIt()
         {
             MainForm form = indexed();
             clickResult(form, 0, "付款");
@@ -104,15 +104,21 @@ namespace WordSearcher.Tests
 
             string output = wordOutput(() => clickResult(form, 1, "合同"));
             Assert.Equal("Word: opened " + document + Environment.NewLine, output);
+
+            output = wordOutput(() => raise(form, "d_titleList_CellContentDoubleClick", new DataGridViewCellEventArgs(1, 0)));
+            Assert.Equal("Word: opened " + document + Environment.NewLine, output);
         }
 
         [Fact]
-        public void locateOpensTheDocumentAndSelectsTheChosenLine()
+        public void copyPutsTheChosenLineOnTheClipboardAndLocateOpensTheDocumentAndSelectsIt()
         {
             MainForm form = indexed();
             clickResult(form, 0, "付款");
             DataGridView lines = control<DataGridView>(form, "d_contentList");
             lines.CurrentCell = lines.Rows[1].Cells[0];
+
+            raise(form, "复制ToolStripMenuItem_Click");
+            Assert.Equal("\r逾期付款", Clipboard.GetText());
 
             string output = wordOutput(() => raise(form, "定位ToolStripMenuItem_Click"));
             int start = "甲方\r付款方式：付款后发货\r合同期限\r".Length;
