@@ -71,7 +71,16 @@ namespace WordSearcher
                 // match the order of placeholders in the SQL.
                 command.Parameters.AddRange(para);
             }
-            int val = command.ExecuteNonQuery();
+            int val;
+            try
+            {
+                val = command.ExecuteNonQuery();
+            }
+            catch
+            {
+                transaction.Rollback();
+                throw;
+            }
             transaction.Commit();
             transaction = null;
             return val;
@@ -116,11 +125,12 @@ namespace WordSearcher
                 // The source is always Information.mdb in the working directory; accessDbPath only
                 // names the file that the compacted copy replaces.
                 String DBPath = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="
-                    + Environment.CurrentDirectory + @"\Information.mdb";
+                    + Environment.CurrentDirectory + @"\Information.mdb"
+                    + ";Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER";
                 JetEngine jtObj = new JetEngine();
                 // The compacted copy goes to a fixed file on C: and is then moved over
                 // accessDbPath; any failure here is swallowed.
-                jtObj.CompactDatabase(DBPath, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\temp.mdb");
+                jtObj.CompactDatabase(DBPath, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\temp.mdb;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER");
                 File.Delete(accessDbPath);
                 File.Move("C:\\temp.mdb", accessDbPath);
             }

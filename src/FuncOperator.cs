@@ -308,12 +308,15 @@ namespace WordSearcher
                         {
                             MessageBox.Show("文件：“" + Path.GetFileNameWithoutExtension(filePath) + "”路径过长，无法读取，缩短路径方能读取。\r所在文件夹为：“" + folderPath+"”");
                         }
-                        //更新数量
-                        currentNum.Text = (1 + Convert.ToInt32(currentNum.Text)).ToString();
-                        // Matches getCounts, which counts the same files, so Value reaches Maximum
-                        // at the end.
-                        progressBar.Value += 1;
-                        tipsTxt.Text = Path.GetFileName(filePath);
+                        //更新数量，在界面线程中
+                        progressBar.Invoke(new MethodInvoker(delegate
+                        {
+                            currentNum.Text = (1 + Convert.ToInt32(currentNum.Text)).ToString();
+                            // Matches getCounts, which counts the same files, so Value reaches
+                            // Maximum at the end.
+                            progressBar.Value += 1;
+                            tipsTxt.Text = Path.GetFileName(filePath);
+                        }));
                     }
                 }
             }
@@ -325,11 +328,12 @@ namespace WordSearcher
         /// <param name="folderPath"></param>
         public void updateFiles(string folderPath)
         {
+            Microsoft.Office.Interop.Word._Application word = null;
             try
             {
                 //查询数据库中没有文本内容的文件并逐个更新
                 System.Data.DataTable dt = AccessHelper.GetDataSet("select ID,filePath from Information where fileContent = ''");
-                Microsoft.Office.Interop.Word._Application word = new Microsoft.Office.Interop.Word.Application();
+                word = new Microsoft.Office.Interop.Word.Application();
                 foreach (DataRow dr in dt.Rows)
                 {
                     // The cast requires the ID column to come back as Int32.
@@ -346,14 +350,18 @@ namespace WordSearcher
                     // Connection property.
                     AccessHelper.closeConnection();
                 }
-                //退出wordOpener中，打开的所有word文件
-                word.Quit(ref missing, ref missing, ref missing);
-                word = null;
             }
             catch (Exception e)
             {
                 // Errors only reach the console; the user sees nothing.
                 Console.WriteLine(e.Message);
+            }
+            finally
+            {
+                //退出wordOpener中，打开的所有word文件
+                if (word != null)
+                    word.Quit(ref missing, ref missing, ref missing);
+                word = null;
             }
         }
         #endregion

@@ -106,7 +106,11 @@ namespace WordSearcher
 					readFiles.IsBackground = true;
 					readFiles.Start(tempMsg);
 				}
-				catch { }
+				catch (Exception ex)
+				{
+					controllerSwitch(true, "controller");
+					MessageBox.Show(ex.Message);
+				}
 			}
 		}
 		// 线程1：火力全开
@@ -116,7 +120,7 @@ namespace WordSearcher
 			funcOperator.readFiles(t_Path.Text, threadMsg);
 			funcOperator.updateFiles(t_Path.Text);
 			MessageBox.Show("客官，让您久等了。*^_^*" + '\r' + "扫描完毕，请检索内容。");
-			controllerSwitch(true, "controller");
+			this.Invoke(new MethodInvoker(delegate { controllerSwitch(true, "controller"); }));
 		}
 
 		// 设置本地内容
@@ -163,7 +167,8 @@ namespace WordSearcher
 		//双击打开选中的Word文档
 		private void d_titleList_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
-			if(this.d_titleList.Rows.Count != 0)
+			// 检索标题时单击已打开该文档
+			if(this.d_titleList.Rows.Count != 0 && c_kind.SelectedIndex == 0)
 			wordOperator.openWord(d_titleList.CurrentRow.Cells[2].Value.ToString());
 		}
 

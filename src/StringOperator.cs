@@ -70,15 +70,21 @@ namespace WordSearcher
         public void getNextString(string fileContent, string retrievalText, DataGridView d_contentList)
         {
             int index = fileContent.IndexOf(retrievalText);//搜索字符索引，一个汉字一个索引
+            if (index == -1)
+            {
+                return;
+            }
             int num = 0;//行号，内部变量
             int currentRowIndex = 0;//控件列表行号
             string currentStr = "";
+            int currentStart = -1;//当前行起点
             while (true)
             {
                 // Several matches on one line add only one row, because a row is added only when
-                // the line differs from the previous match's line.
-                if (currentStr != getCurrentString(fileContent, index))//输出处于同行内的字符串
+                // the line starts elsewhere than the previous match's line.
+                if (currentStart != previousIndex(fileContent, index))//输出处于同行内的字符串
                 {
+                    currentStart = previousIndex(fileContent, index);
                     currentStr = getCurrentString(fileContent, index);
                     // Rows are addressed from 0 upward, so the grid is expected to be empty on
                     // entry.

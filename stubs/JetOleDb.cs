@@ -76,6 +76,11 @@ namespace System.Data.OleDb
         {
             sqlite.Commit();
         }
+
+        public void Rollback()
+        {
+            sqlite.Rollback();
+        }
     }
 
     public class OleDbParameter

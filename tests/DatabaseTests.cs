@@ -17,6 +17,8 @@ namespace WordSearcher.Tests
         public void searchListsTheDocumentsByBodyOrTitleWithQuotesInTheKeyword()
         {
             execute(insert, 0, "合同", "/docs/合同.docx", "甲方\r付款方式：转账\r");
+            // A failed write is undone, so the next writes on the shared connection are kept.
+            Assert.ThrowsAny<Exception>(() => execute(insert, 0, "合同", "/docs/合同.docx", ""));
             execute(insert, 1, "O'Brien notes", "/docs/O'Brien notes.docx", "It's a test\r");
             execute(insert, 2, "报告", "/docs/报告.docx", "年度报告\r");
             MainForm form = start();

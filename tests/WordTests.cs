@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -18,10 +20,22 @@ namespace WordSearcher.Tests
             File.WriteAllText(Path.Combine(docs, "notes.txt"), "not a document");
             MainForm form = start();
             raise(form, "b_try_Click");
-            control<TextBox>(form, "t_Path").Text = docs;
-
+            Button deploy = control<Button>(form, "b_Deploy");
+            string missing = Path.Combine(folder, "missing");
+            control<TextBox>(form, "t_Path").Text = missing;
             raise(form, "b_Deploy_Click");
-            waitFor(() => control<Button>(form, "b_Deploy").Enabled);
+            Assert.Contains(missing, messages.Last());
+            Assert.True(deploy.Enabled);
+            Assert.False(control<Panel>(form, "p_notice").Visible);
+
+            // The scan thread changes the window's controls through the window's own thread.
+            List<int> threads = new List<int>();
+            control<Label>(form, "l_currentNum").TextChanged += (s, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+            deploy.EnabledChanged += (s, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+            control<TextBox>(form, "t_Path").Text = docs;
+            raise(form, "b_Deploy_Click");
+            waitFor(() => deploy.Enabled);
+            Assert.Equal(new[] { Thread.CurrentThread.ManagedThreadId }, threads.Distinct());
             Assert.Contains("扫描完毕", messages.Last());
             Assert.Equal("31", control<Label>(form, "l_counts").Text);
             Assert.Equal("30", control<Label>(form, "l_currentNum").Text);
@@ -102,10 +116,15 @@ namespace WordSearcher.Tests
             DataGridView lines = control<DataGridView>(form, "d_contentList");
             Assert.Equal(new object[] { "\r付款方式：付款后发货", "\r逾期付款" }, lines.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
 
-            string output = wordOutput(() => clickResult(form, 1, "合同"));
+            // A keyword changed after the search, and not in the document, lists no line.
+            control<TextBox>(form, "t_Retrieval").Text = "发票";
+            raise(form, "d_titleList_CellContentClick", new DataGridViewCellEventArgs(1, 0));
+            Assert.Equal(0, lines.Rows.Count);
+
+            string output = wordOutput(() => raise(form, "d_titleList_CellContentDoubleClick", new DataGridViewCellEventArgs(1, 0)));
             Assert.Equal("Word: opened " + document + Environment.NewLine, output);
 
-            output = wordOutput(() => raise(form, "d_titleList_CellContentDoubleClick", new DataGridViewCellEventArgs(1, 0)));
+            output = wordOutput(() => clickResult(form, 1, "合同"));
             Assert.Equal("Word: opened " + document + Environment.NewLine, output);
         }
 
