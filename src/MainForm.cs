@@ -67,7 +67,7 @@ namespace WordSearcher
 		private void b_Retrieval_Click(object sender, EventArgs e)
 		{
 			b_Retrieval.Enabled = false;
-			// Step be1:初始数据表格
+			// Step 1:初始数据表格
 			searchInit();
 			string keyword = t_Retrieval.Text.Replace("'", "''");
 			// 第一种功能：搜索文档内容
@@ -195,7 +195,7 @@ namespace WordSearcher
 		// 响应回车键进行搜索
 		private void t_Retrieval_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			if (e.KeyChar == 13)		// 13 回车键
+			if (e.KeyChar == (char)Keys.Enter)		// 回车键
 				b_Retrieval_Click(sender, null);
 		}
 		// 复制内容菜单点击事件：复制选中单元格的内容
