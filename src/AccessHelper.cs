@@ -110,8 +110,7 @@ namespace WordSearcher
             OleDbCommand command = new OleDbCommand(sql, Connection);
             // The reader stays bound to the shared connection, which is left open; the caller
             // closes the reader.
-            OleDbDataReader reader = command.ExecuteReader();
-            return reader;
+            return command.ExecuteReader();
         }
 
         /// <summary>
@@ -124,13 +123,13 @@ namespace WordSearcher
             {
                 // The source is always Information.mdb in the working directory; accessDbPath only
                 // names the file that the compacted copy replaces.
-                String DBPath = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="
+                String sourceConnection = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source="
                     + Environment.CurrentDirectory + @"\Information.mdb"
                     + ";Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER";
-                JetEngine jtObj = new JetEngine();
+                JetEngine jetEngine = new JetEngine();
                 // The compacted copy goes to a fixed file on C: and is then moved over
                 // accessDbPath; any failure here is swallowed.
-                jtObj.CompactDatabase(DBPath, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\temp.mdb;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER");
+                jetEngine.CompactDatabase(sourceConnection, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=C:\\temp.mdb;Jet OLEDB:Database Password=DB_PASSWORD_PLACEHOLDER");
                 File.Delete(accessDbPath);
                 File.Move("C:\\temp.mdb", accessDbPath);
             }
